@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Equipment slot component.
+/// </summary>
+
+[AddComponentMenu("NGUI/Examples/UI Equipment Slot")]
+public class UIEquipmentSlot : UIItemSlot
+{
+	public InvEquipment equipment;
+	public InvBaseItem.Slot slot;
+
+	protected override InvGameItem observedItem { get { return (equipment != null) ? equipment.GetItem(slot) : null; } }
+
+	/// <summary>
+	/// With no equipment, the offered item is handed straight back and nothing is stored.
+	/// </summary>
+	protected override InvGameItem Replace (InvGameItem item)
+	{
+		return (equipment != null) ? equipment.Replace(slot, item) : item;
+	}
+}
