@@ -58,7 +58,7 @@ public class ChavController : MonoBehaviour
 	public static event deDirtyUI evDirtyUI;
 
 	// Privata local variables
-	DateTime _tsChavStarted 		= new DateTime();
+	DateTime _tsChavStarted 		= DateTime.Now;
 	DateTime _tsChavDied 			= new DateTime();
 	public float _aliveSeconds;
 	List<Anim> _anims_Idle 			= new List<Anim>();
@@ -286,7 +286,7 @@ public class ChavController : MonoBehaviour
 	/// </summary>
 	public void contextButtonEvent( ContextButton.enContextAction contextAction )
 	{
-		if( contextAction == ContextButton.enContextAction.Electrocute )
+		if( contextAction == ContextButton.enContextAction.Lightning )
 		{
 			if( _currentClip != null && _currentClip.description == "Electrocute" )
 				return;
@@ -1013,7 +1013,7 @@ public class ChavController : MonoBehaviour
 						_chavHC.LookOffset = new Vector3( 0f, -1f, 0f );
 					// ping the context button to ask if we want to hit him
 					if( Vector3.Distance( pedManager.currentPed.transform.position, _chav.transform.position ) < 2.1f
-					   && pc.pedState == PedController.enPedState.done
+					   && pc.pedState == PedController.enPedState.walking
 					   && !animBusy() )
 						contextButtonFighting.Activate();
 				}

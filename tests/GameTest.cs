@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts as a fresh start of the game would: empty saved prefs, a set random seed, no
+/// listener left on the game's static events, and the example's scene of its own.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected Game game;
+	protected ChavController chav => game.chav;
+
+	protected GameTest()
+	{
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
+		UnityEngine.Random.seed = 7;
+		NewGame();
+	}
+
+	protected void NewGame()
+	{
+		foreach (var type in new[] { typeof(ChavController), typeof(UIButtonController), typeof(ContextButton), typeof(TouchDetector) })
+			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
+		game = new Game();
+	}
+
+	public void Dispose() => File.Delete(PlayerPrefs.path);
+
+	protected bool Shown(string line) => game.screen.Contains(line);
+	protected static GameObject Find(string name) => GameObject.Find(name);
+	protected static bool Shows(string mesh, string root = "chav_mixamo") =>
+		((SkinnedMeshRenderer)Find(root).transform.FindInHierarchy(mesh).GetComponent(typeof(SkinnedMeshRenderer))).enabled;
+}
