@@ -33,6 +33,24 @@ public abstract class GameTest : IDisposable
 	public void Dispose() => File.Delete(PlayerPrefs.path);
 
 	protected bool Shown(string line) => game.screen.Contains(line);
+	protected bool Playing(string clip) => Find("chav_mixamo").animation.IsPlaying(clip);
+
+	protected bool StepUntil(Func<bool> condition, float maxSeconds = 300f)
+	{
+		for (float t = 0; t < maxSeconds; t += Game.FrameTime)
+		{
+			if (condition()) return true;
+			game.Step();
+		}
+		return condition();
+	}
+
+	/// <summary>Waits for a passing pedestrian to walk in front of the chav, where the fight prompt shows.</summary>
+	protected PedController PedInFront()
+	{
+		Assert.True(StepUntil(() => game.pedManager.currentPed != null && Math.Abs(game.pedManager.currentPed.transform.position.x) < 0.8f));
+		return game.pedManager.currentPed.GetComponent<PedController>();
+	}
 	protected static GameObject Find(string name) => GameObject.Find(name);
 	protected static bool Shows(string mesh, string root = "chav_mixamo") =>
 		((SkinnedMeshRenderer)Find(root).transform.FindInHierarchy(mesh).GetComponent(typeof(SkinnedMeshRenderer))).enabled;
