@@ -25,3 +25,30 @@ public class SavedProgressTests : GameTest
 		Assert.Null(Find("EQUIP_Cap"));
 	}
 }
+
+public class ScoreAndCipherTests : GameTest
+{
+	[Fact]
+	public void TheGameOverPanelScoresWholeSecondsAndTheHighScoreOnlyRises()
+	{
+		PlayerData.HI_SCORE = 500;
+		game.Wait(1f);
+		chav._aliveSeconds = 3.9f;
+		game.gameOver.refreshUI();
+		game.Step();
+		Assert.True(Shown("Score: 00000300") && Shown("HIScore: 00000500"));
+		chav._aliveSeconds = 135.7f;
+		game.gameOver.refreshUI();
+		game.Step();
+		Assert.True(Shown("Summary: Your chav survived for / 2 MINUTES & 15 SECONDS"));
+		Assert.True(Shown("Score: 00013500") && Shown("HIScore: 00013500"));
+		Assert.Equal(13500, PlayerData.HI_SCORE);
+	}
+
+	[Fact]
+	public void HexEncodingSkipsAndCountsWhatIsNotAHexPair()
+	{
+		Assert.Equal(new byte[] { 0x0a, 0xff }, HexEncoding.GetBytes("0a-FF z1", out int discarded));
+		Assert.Equal(4, discarded);
+	}
+}
