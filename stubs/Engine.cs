@@ -67,7 +67,6 @@ namespace UnityEngine
             EngineHost._objects.FirstOrDefault(o => o.name == name && !o._destroyed && o.activeInHierarchy && !o.isAsset);
 
         public Transform transform => _transform;
-        public bool activeSelf => _active;
         internal bool activeInHierarchy => _active && (ReferenceEquals(_transform._parent, null) || _transform._parent._gameObject.activeInHierarchy);
         internal bool isAsset => _transform.root._gameObject._asset;
         public Animation animation => GetComponent<Animation>();

@@ -21,14 +21,14 @@ public class DressTests : GameTest
 		Assert.True(Shows("chav_hoodie_down") && !Shows("chav_hoodie_up"));
 
 		game.Click("EQUIP_Cap");
-		var cap = Bone("mixamorig:Head").Find("cap(Clone)");
-		Assert.True(cap.gameObject.activeSelf);
+		var cap = Find("cap(Clone)");
+		Assert.Same(Bone("mixamorig:Head"), cap.transform.parent);
 		game.Click("EQUIP_Beanie");
-		Assert.False(cap.gameObject.activeSelf);
-		Assert.True(Bone("mixamorig:Head").Find("beanie(Clone)").gameObject.activeSelf);
+		Assert.Null(Find("cap(Clone)"));
+		Assert.Same(Bone("mixamorig:Head"), Find("beanie(Clone)").transform.parent);
 		game.Click("EQUIP_Cap");
-		Assert.Same(cap, Bone("mixamorig:Head").Find("cap(Clone)"));
-		Assert.True(cap.gameObject.activeSelf && chav.prop_cap.IsEnabled && !chav.prop_beanie.IsEnabled);
+		Assert.Same(cap, Find("cap(Clone)"));
+		Assert.Null(Find("beanie(Clone)"));
 	}
 
 	[Fact]
@@ -37,8 +37,8 @@ public class DressTests : GameTest
 		game.Wait(1f);
 		game.Click("Action_Drink");
 		game.Wait(0.5f);
-		var can = Bone("mixamorig:RightHand").Find("can(Clone)");
-		Assert.True(can.gameObject.activeSelf);
+		var can = Find("can(Clone)");
+		Assert.Same(Bone("mixamorig:RightHand"), can.transform.parent);
 		game.Wait(2.5f);
 		Assert.True(can == null);
 
