@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns a head bone toward a target after the animation has posed it each frame. The scene gives
-/// the head bone; the controller sits on the character's root.
+/// the head bone.
 /// </summary>
 public class HeadController : MonoBehaviour
 {
