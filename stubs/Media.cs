@@ -31,7 +31,7 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public int layer;
         public float speed = 1f;
-        public float normalizedTime { get => _time / _clip.length; set => _time = value * _clip.length; }
+        public float normalizedTime => _time / _clip.length;
         internal AnimationState Copy() => (AnimationState)MemberwiseClone();
     }
 

@@ -41,12 +41,11 @@ public class InvGameItem
 {
     public enum Quality { Junk, Poor, Worn, Plain, Common, Good, Fine, Superior, Rare, Epic, Mythic, Legendary }
 
-    public int id;
     public InvBaseItem baseItem;
     public Quality quality;
     public int itemLevel;
 
-    public InvGameItem(int id, InvBaseItem baseItem) { this.id = id; this.baseItem = baseItem; }
+    public InvGameItem(int id, InvBaseItem baseItem) { this.baseItem = baseItem; }
 }
 
 /// <summary>The item databases; an item's ID is its index in the first one.</summary>
