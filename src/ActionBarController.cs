@@ -29,6 +29,10 @@ public class ActionBarController : MonoBehaviour {
 		desiredButtonPanelPosition = buttonsContainer.localPosition;
 	}
 
+	void OnDestroy () {
+		UIButtonController.UIButtonEventHandler -= buttonEvent;
+	}
+
 	Vector3 desiredButtonPanelPosition;
 
 	void Update () {

@@ -108,6 +108,13 @@ public class ChavController : MonoBehaviour
 		SetupAnimations();
 		DressChav();
 	}
+	
+	void OnDestroy()
+	{
+		UIButtonController.UIButtonEventHandler -= new UIButtonController.UIButtonEvent(buttonEvent);
+		ContextButton.ContextButtonEventHandler -= new ContextButton.ContextButtonEvent(contextButtonEvent);
+		TouchDetector.evTouchEvent 	-= touchEvent;
+	}
 
 	/// <summary>
 	/// Runs every frame in a fixed order: state and timers first, then head look, then the idle
@@ -318,7 +325,7 @@ public class ChavController : MonoBehaviour
 	
 	/// <summary>
 	/// The first switch always runs, even during a busy action; the second switch of consumable
-	/// actions only runs when no action clip is current.
+	/// actions only runs when no action clip is playing.
 	/// </summary>
 	public void buttonEvent( UIButtonController.enUIButtonAction buttonAction )
 	{
@@ -555,11 +562,11 @@ public class ChavController : MonoBehaviour
 		}
 		else
 		{
-			// Scroll and Restart presses do not raise the busy message; _currentClip is non-null
-			// here because animBusy returned true.
-			if( buttonAction != UIButtonController.enUIButtonAction.Action_ScrollLeft &&
-			    buttonAction != UIButtonController.enUIButtonAction.Action_ScrollRight && 
-			    buttonAction != UIButtonController.enUIButtonAction.Restart )
+			// Only the actions of the switch above raise the busy message, the others have run;
+			// _currentClip is non-null here because animBusy returned true.
+			if( buttonAction == UIButtonController.enUIButtonAction.Action_Dance || buttonAction == UIButtonController.enUIButtonAction.Action_Drink ||
+			    buttonAction == UIButtonController.enUIButtonAction.Action_Smoke || buttonAction == UIButtonController.enUIButtonAction.Action_Eat ||
+			    buttonAction == UIButtonController.enUIButtonAction.Action_PhoneCall )
 			{
 				messageBar.clearMessages();
 				messageBar.addMessage( "Your chav is " + _currentClip.descriptionUser + ", try again in a few seconds." );
@@ -690,7 +697,7 @@ public class ChavController : MonoBehaviour
 	{		
 		if( _currentClip != null )
 		{
-			if( _currentClip.isAction == true )
+			if( _currentClip.isAction == true && _currentClip.IsPlaying() )
 				return true; 
 		}
 		return false;
@@ -946,7 +953,7 @@ public class ChavController : MonoBehaviour
 		stat_Anger -= Time.deltaTime * UnityEngine.Random.Range( 0f, stat_modifier_tiny );
 		stat_Drunk -= Time.deltaTime * UnityEngine.Random.Range( 0f, stat_modifier_tiny );
 
-		// Boredom only rises while no action clip is current.
+		// Boredom only rises while no action clip is playing.
 		if( !animBusy() )
 			stat_Bored += Time.deltaTime * UnityEngine.Random.Range( 0f, stat_modifier_tiny );
 		
@@ -1133,6 +1140,7 @@ public class ChavController : MonoBehaviour
 		yield return null;
 		tex.Apply();
 		byte[] bytes = tex.EncodeToPNG();
+		Destroy(tex);
 		FacebookUnityPlugin.PostPhoto(bytes);
 	}
 }

@@ -15,6 +15,10 @@ public class GameOverPanelController : MonoBehaviour {
 		// each refresh.
 		ChavController.evDirtyUI += refreshUI;
 	}
+
+	void OnDestroy () {
+		ChavController.evDirtyUI -= refreshUI;
+	}
 	
 	void Update () {
 		transform.localPosition = Vector3.Lerp(transform.localPosition,new Vector3(0,showPanel ? 0 : 1000,0),Time.deltaTime * 10);

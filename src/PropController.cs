@@ -41,6 +41,11 @@ public class PropController : MonoBehaviour
 		if (EnableOnWake)
 			Enable();
 	}
+
+	void OnDestroy ()
+	{
+		ChavController.evDestroyProps -= new ChavController.deDestroyProps(notificationHandler);
+	}
 	
 	// Update is called once per frame
 	void Update ()

@@ -37,6 +37,10 @@ public class RewardButtonController : MonoBehaviour {
 		refreshUI ();
 	}
 
+	void OnDestroy () {
+		ChavController.evDirtyUI -= refreshUI;
+	}
+
 	void Update () {
 		if (_popUpTime > 0) _popUpTime -= Time.deltaTime;
 		

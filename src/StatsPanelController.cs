@@ -17,6 +17,10 @@ public class StatsPanelController : MonoBehaviour {
 	void Start () {
 		UIButtonController.UIButtonEventHandler += buttonEvent;
 	}
+
+	void OnDestroy () {
+		UIButtonController.UIButtonEventHandler -= buttonEvent;
+	}
 	
 	void Update () {
 		transform.localPosition = Vector3.Lerp(transform.localPosition,new Vector3( 0,showPanel ? 0 : 1000 ,0),Time.deltaTime * 10);

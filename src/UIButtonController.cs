@@ -41,6 +41,10 @@ public class UIButtonController : MonoBehaviour {
 		refreshUI();
 		ChavController.evDirtyUI += refreshUI;
 	}
+
+	void OnDestroy () {
+		ChavController.evDirtyUI -= refreshUI;
+	}
 	
 	void OnClick() {
 		// With no listener subscribed, the click is dropped.

@@ -244,9 +244,10 @@ namespace UnityEngine
             public int frame;
         }
 
-        /// <summary>Empties the scene, as loading a new scene would.</summary>
+        /// <summary>Empties the scene, as loading a new scene would: its objects are destroyed.</summary>
         public static void Reset()
         {
+            foreach (var go in _objects.ToList()) DestroyNow(go);
             _objects.Clear();
             _destroyQueue.Clear();
             _routines.Clear();
@@ -353,15 +354,22 @@ namespace UnityEngine
             if (ReferenceEquals(obj, null) || obj._destroyed) return;
             if (obj is Component c)
             {
-                c._destroyed = true;
+                Destroyed(c);
                 c._gameObject._components.Remove(c);
                 return;
             }
             obj._destroyed = true;
             if (!(obj is GameObject go)) return;
-            foreach (var t in go._transform.Tree()) { t._gameObject._destroyed = true; t._gameObject._components.ForEach(x => x._destroyed = true); }
+            foreach (var t in go._transform.Tree()) { t._gameObject._destroyed = true; t._gameObject._components.ForEach(Destroyed); }
             go._transform._parent?._children.Remove(go._transform);
             _objects.RemoveAll(o => o._destroyed);
+        }
+
+        // OnDestroy comes only to a script that woke up.
+        static void Destroyed(Component c)
+        {
+            c._destroyed = true;
+            if (c._awoken) Call(c, "OnDestroy");
         }
 
         // A deep copy of the object, its children and their components; references that point

@@ -23,6 +23,7 @@ public class EffectsTests : GameTest
 		Assert.True(respawn == null && happy == null);
 
 		StepUntil(() => !chav.animBusy());
+		UnityEngine.Random.seed = 7;
 		game.Click("Action_Dance");
 		var stars = Find("FX_Star(Clone)").transform;
 		var star = stars.GetChild(0);

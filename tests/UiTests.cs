@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Action = UIButtonController.enUIButtonAction;
@@ -17,6 +18,7 @@ public class UiTests : GameTest
 			StepUntil(() => !chav.animBusy());
 			game.Click(action);
 		}
+		game.Wait(3f);
 		Assert.Equal(new[] { 4, 5, 9, 4 }, new[] { PlayerData.consumable_BURGER, PlayerData.consumable_BEER, PlayerData.consumable_SMOKES, PlayerData.consumable_PHONECREDIT });
 		Assert.True(Shown("Burgers: 4") && Shown("Beers: 5") && Shown("Fags: 9") && Shown("Credit: 4"));
 		foreach (var message in new[] { "eating a burger.", "drinking a beer.", "smoking a fag.", "chatting to his bruv.", "dancing!" })
@@ -38,10 +40,22 @@ public class UiTests : GameTest
 	}
 
 	[Fact]
-	public void ABusyChavAsksToTryAgainButScrollAndRestartDoNot()
+	public void AFinishedActionNoLongerBlocksTheCareButtons()
+	{
+		game.Wait(1f);
+		game.Click("Action_Dance");
+		Assert.True(StepUntil(() => !Playing("Action_Dance")));
+		game.Click("Action_Eat");
+		Assert.Equal(4, PlayerData.consumable_BURGER);
+	}
+
+	[Fact]
+	public void ABusyChavAsksToTryAgainButOtherButtonsDoNot()
 	{
 		game.Wait(1f);
 		game.Click("Action_Eat");
+		game.Click("EQUIP_HeadA");
+		game.Click("ShowStats");
 		game.Key(KeyCode.Space);
 		game.Click("Action_ScrollRight");
 		game.Click("Restart");
@@ -54,6 +68,20 @@ public class UiTests : GameTest
 		game.Wait(3f);
 		Assert.Equal(10, PlayerData.consumable_SMOKES);
 		Assert.True(Shown("MessageLabel: Your chav is eating a burger, try again in a few seconds."));
+	}
+
+	[Fact]
+	public void AReloadedSceneKeepsNoListenerOfTheOldOne()
+	{
+		game.Wait(1f);
+		game = new Game();
+		game.Wait(1f);
+		game.Click("Action_Eat");
+		Assert.Equal(4, PlayerData.consumable_BURGER);
+		foreach (var type in new[] { typeof(ChavController), typeof(UIButtonController), typeof(ContextButton), typeof(TouchDetector) })
+			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+				if (field.GetValue(null) is System.Delegate handlers)
+					Assert.All(handlers.GetInvocationList(), handler => Assert.True((Object)handler.Target != null));
 	}
 
 	[Fact]
