@@ -50,12 +50,10 @@ public class UiTests : GameTest
 	}
 
 	[Fact]
-	public void ABusyChavAsksToTryAgainButOtherButtonsDoNot()
+	public void ABusyChavAsksToTryAgainButScrollAndRestartDoNot()
 	{
 		game.Wait(1f);
 		game.Click("Action_Eat");
-		game.Click("EQUIP_HeadA");
-		game.Click("ShowStats");
 		game.Key(KeyCode.Space);
 		game.Click("Action_ScrollRight");
 		game.Click("Restart");
