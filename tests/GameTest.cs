@@ -1,14 +1,13 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts as a fresh start of the game would: empty saved prefs, a set random seed, no
-/// listener left on the game's static events, and the example's scene of its own.
+/// Each test starts as a fresh start of the game would: empty saved prefs, a set random seed, and
+/// the example's scene of its own (loading it destroys the last test's scene and its listeners).
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -24,9 +23,6 @@ public abstract class GameTest : IDisposable
 
 	protected void NewGame()
 	{
-		foreach (var type in new[] { typeof(ChavController), typeof(UIButtonController), typeof(ContextButton), typeof(TouchDetector) })
-			foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-				if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
 		game = new Game();
 	}
 
