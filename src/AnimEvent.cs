@@ -31,7 +31,7 @@ public class AnimEvent : MonoBehaviour
     void Update()
     {
         // is the anim playing?
-        if (_animController.IsPlaying(_animClip.name.ToString()))
+        if (_animController.IsPlaying(_animClip.name))
         {
                      
             // get the normalized animation time

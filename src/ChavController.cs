@@ -720,7 +720,7 @@ public class ChavController : MonoBehaviour
 		
 		// The ANIMS child and its five group children must exist by these names or the lookups
 		// fail.
-		Transform anims = base.transform.FindInHierarchy( "ANIMS" );
+		Transform anims = transform.FindInHierarchy( "ANIMS" );
 		Transform idle = anims.transform.FindInHierarchy( "IDLE" );
 		Transform angry = anims.transform.FindInHierarchy( "ANGRY" );
 		Transform bored = anims.transform.FindInHierarchy( "BORED" );
@@ -982,7 +982,6 @@ public class ChavController : MonoBehaviour
 				// check ped pos is in line with chav
 				if( pedManager.currentPed.transform.position.x >= -1f && pedManager.currentPed.transform.position.x <= 1f )
 				{
-					PedController pc = (PedController)pedManager.currentPed.GetComponent(typeof(PedController));
 					if( !PlayerData.achievement_THROWUP_ONPED )
 					{
 						PlayerData.achievement_THROWUP_ONPED = true;
