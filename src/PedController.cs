@@ -42,10 +42,8 @@ public class PedController : MonoBehaviour
 		
 		// disable animation looping
 		_animation["Zomb_Die1"].wrapMode = WrapMode.Once;
-		_animation["Zomb_Die2"].wrapMode = WrapMode.Once
-			;
-		_animation["Zomb_Die3"].wrapMode = WrapMode.Once
-			;
+		_animation["Zomb_Die2"].wrapMode = WrapMode.Once;
+		_animation["Zomb_Die3"].wrapMode = WrapMode.Once;
 	}
 	
 	// Update is called once per frame
