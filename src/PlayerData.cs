@@ -184,14 +184,12 @@ static public class PlayerData
 	private static string Encrypt(string data)
 	{
 		// A new TEA per call; no state is kept between calls.
-		TEA _tea = new TEA();
-		return _tea.Encrypt(data, _key);
+		return new TEA().Encrypt(data, _key);
 	}
 	
 	// decrypts an encrypted string
 	private static string Decrypt(string data)
 	{
-		TEA _tea = new TEA();
-		return _tea.Decrypt(data, _key);
+		return new TEA().Decrypt(data, _key);
 	}
 }
